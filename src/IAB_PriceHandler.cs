@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class IAB_PriceHandler : MonoBehaviour
+{
+    public void UpdateIABPrices() {
+    }
+}
