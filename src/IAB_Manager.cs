@@ -201,6 +201,7 @@ public class IAB_Manager : MonoBehaviour
 		{
         	ActiveDeveloperPayload = GenerateUniqueID();
 		}
+		reUsePayloadOneTime = false;
         
         GoogleIAB.Instance().Purchase(ProductID, GoogleIAB.PurchaseType.NonConsumable, ActiveDeveloperPayload);
     }

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable()]
+public class ItemDetails
+{
+	public string ProductID;
+	public int CoinAmount;
+}
