@@ -19,7 +19,7 @@ public class IAS_Analytics
 	{
 		SWH = Screen.width + @"x" + Screen.height;
 		
-		DID = string.Empty;
+		DID = WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier);
 		
 		PID = WWW.EscapeURL("UA-00000000-0");
 		BID = WWW.EscapeURL(IAS_Manager.Instance.BundleID);

@@ -139,6 +139,12 @@ namespace UnityEngine
 		public static void OpenURL(string URL) { Console.WriteLine("OpenURL: " + URL); }
 	}
 
+	// The device's id: made once a run.
+	public static class SystemInfo
+	{
+		public static readonly string deviceUniqueIdentifier = Guid.NewGuid().ToString("N");
+	}
+
 	// The host advances the time.
 	public static class Time
 	{

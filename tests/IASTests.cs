@@ -63,6 +63,7 @@ public class IASTests
 		Assert.Contains("WWW: http://www.google-analytics.com/collect?v=1&ul=english&t=exception&", Printed);
 		Assert.Contains("&an=com.example.game&", Printed);
 		Assert.Contains("&av=1.0&", Printed);
+		Assert.Contains("&cid=" + SystemInfo.deviceUniqueIdentifier + "&", Printed);
 		Assert.Contains("&exd=Ad+image+missing&exf=1&", Printed);
 	}
 }
