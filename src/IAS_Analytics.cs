@@ -3,13 +3,13 @@ using System;
 
 public class IAS_Analytics
 {
-	private string SWH;
-	private string DID;
-	private string PID;
-	private string BID;
-	private string AVR;
+	private string ScreenResolution;
+	private string DeviceID;
+	private string PropertyID;
+	private string BundleID;
+	private string AppVersion;
 	
-	private string SLA;
+	private string Language;
 
 	// **************
 	// **  Public  **
@@ -17,42 +17,42 @@ public class IAS_Analytics
 	
 	public IAS_Analytics()
 	{
-		SWH = Screen.width + @"x" + Screen.height;
+		ScreenResolution = Screen.width + @"x" + Screen.height;
 		
-		DID = WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier);
+		DeviceID = WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier);
 		
-		PID = WWW.EscapeURL("UA-00000000-0");
-		BID = WWW.EscapeURL(IAS_Manager.Instance.BundleID);
-		AVR = WWW.EscapeURL(IAS_Manager.Instance.AppVersion);
+		PropertyID = WWW.EscapeURL("UA-00000000-0");
+		BundleID = WWW.EscapeURL(IAS_Manager.Instance.BundleID);
+		AppVersion = WWW.EscapeURL(IAS_Manager.Instance.AppVersion);
 		
-		SLA = Application.systemLanguage.ToString().ToLower();
+		Language = Application.systemLanguage.ToString().ToLower();
 	}
 	
-	public void LogEvent(string C, string A, string L = null, int V = 0)
+	public void LogEvent(string Category, string Action, string Label = null, int Value = 0)
 	{
-		C = WWW.EscapeURL(C);
-		A = WWW.EscapeURL(A);
-		L = WWW.EscapeURL(L);
+		Category = WWW.EscapeURL(Category);
+		Action = WWW.EscapeURL(Action);
+		Label = WWW.EscapeURL(Label);
 		
 		string DataRequry = string.Empty;
 		
 		DataRequry += "http://www.google-analytics.com/collect?v=1";
 		
-		DataRequry +="&ul=" + SLA;
+		DataRequry +="&ul=" + Language;
 		
 		DataRequry +="&t=event";
-		DataRequry +="&sr=" + SWH;
-		DataRequry +="&an=" + BID;
-		DataRequry +="&tid=" + PID;
-		DataRequry +="&aid=" + BID;
-		DataRequry +="&cid=" + DID;
+		DataRequry +="&sr=" + ScreenResolution;
+		DataRequry +="&an=" + BundleID;
+		DataRequry +="&tid=" + PropertyID;
+		DataRequry +="&aid=" + BundleID;
+		DataRequry +="&cid=" + DeviceID;
 		DataRequry +="&_u=.sB";
-		DataRequry +="&av=" + AVR;
+		DataRequry +="&av=" + AppVersion;
 		DataRequry +="&_v=ma1b3";
-		DataRequry +="&ec=" + C;
-		DataRequry +="&ea=" + A;
-		DataRequry +="&ev=" + V;
-		DataRequry +="&el=" + L;
+		DataRequry +="&ec=" + Category;
+		DataRequry +="&ea=" + Action;
+		DataRequry +="&ev=" + Value;
+		DataRequry +="&el=" + Label;
 		DataRequry +="&qt=2500";
 		DataRequry +="&z=185";
 
@@ -60,27 +60,27 @@ public class IAS_Analytics
 		IAS_Manager.Instance.ProcessRequest(DataRequry);
 	}
 	
-	public void LogError(string D, bool F = false)
+	public void LogError(string Description, bool Fatal = false)
 	{
-		D = WWW.EscapeURL(D);
+		Description = WWW.EscapeURL(Description);
 		
 		string DataRequry = string.Empty;
 		
 		DataRequry += "http://www.google-analytics.com/collect?v=1";
 
-		DataRequry +="&ul=" + SLA;
+		DataRequry +="&ul=" + Language;
 		
 		DataRequry +="&t=exception";
-		DataRequry +="&sr=" + SWH;
-		DataRequry +="&an=" + BID;
-		DataRequry +="&tid=" + PID;
-		DataRequry +="&aid=" + BID;
-		DataRequry +="&cid=" + DID;
+		DataRequry +="&sr=" + ScreenResolution;
+		DataRequry +="&an=" + BundleID;
+		DataRequry +="&tid=" + PropertyID;
+		DataRequry +="&aid=" + BundleID;
+		DataRequry +="&cid=" + DeviceID;
 		DataRequry +="&_u=.sB";
-		DataRequry +="&av=" + AVR;
+		DataRequry +="&av=" + AppVersion;
 		DataRequry +="&_v=ma1b3";
-		DataRequry +="&exd=" + D;
-		DataRequry +="&exf=" + (F ? 1 : 0);
+		DataRequry +="&exd=" + Description;
+		DataRequry +="&exf=" + (Fatal ? 1 : 0);
 		DataRequry +="&qt=2500";
 		DataRequry +="&z=185";
 
